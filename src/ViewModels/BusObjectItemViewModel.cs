@@ -4,7 +4,7 @@ namespace AllJoynExplorer.ViewModels
     using Framework.ComponentModel.Prism;
     using Framework.ComponentModel;
     using Microsoft.Practices.Prism.Mvvm.Interfaces;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using System;
     using System.Linq;
 

@@ -12,7 +12,7 @@ using AllJoynExplorer.Framework.Extensions;
 using DeviceProviders;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.PubSubEvents;
-using Microsoft.Practices.Unity;
+using Unity;
 using Windows.Foundation.Collections;
 using Windows.UI.Xaml.Data;
 using Windows.UI.Xaml.Navigation;

@@ -10,7 +10,7 @@ using AllJoynExplorer.Framework.ComponentModel.Prism;
 using DeviceProviders;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.PubSubEvents;
-using Microsoft.Practices.Unity;
+using Unity;
 using Windows.Storage;
 using Windows.UI.Xaml.Data;
 using Windows.UI.Xaml.Navigation;

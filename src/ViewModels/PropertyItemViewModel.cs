@@ -5,14 +5,14 @@ namespace AllJoynExplorer.ViewModels
     using Framework.ComponentModel.Prism;
     using Framework.ComponentModel;
 
-    using Microsoft.Practices.Unity;
+    using Unity;
     using System;
     using System.Threading.Tasks;
 
     /// <summary>
     /// View model representing a property item for browsing.
     /// </summary>
-    public class PropertyItemViewModel : ViewModelBase, IParentedObject<InterfaceItemViewModel>, IParentedObject
+    public class PropertyItemViewModel : ViewModelBase, IParentedObject<InterfaceItemViewModel>, IParentedObject, ITypeViewerViewModel, IValueEditorViewModel
     {
         readonly InterfaceItemViewModel _parent;
         readonly IProperty _model;
