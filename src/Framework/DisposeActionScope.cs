@@ -7,7 +7,7 @@ namespace AllJoynExplorer.Framework
     /// </summary>
     public sealed class DisposeActionScope : IDisposable
     {
-        private Action _exit;
+        private readonly Action _exit;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="DisposeActionScope"/> class and runs enter.
@@ -24,13 +24,11 @@ namespace AllJoynExplorer.Framework
         }
 
         /// <summary>
-        /// Runs the exit action, once.
+        /// Runs the exit action.
         /// </summary>
         public void Dispose()
         {
-            Action exit = _exit;
-            _exit = null;
-            exit?.Invoke();
+            _exit();
         }
     }
 }
