@@ -38,9 +38,9 @@ namespace AllJoynExplorer.ViewModels
             _parent = parent;
             _model = model;
 
-            // Pipe underlying model change events to our own.
-            _model.ChildObjects.VectorChanged += (s, e) => OnPropertyChanged(nameof(ChildObjectCount));
-            _model.Interfaces.VectorChanged += (s, e) => OnPropertyChanged(nameof(InterfaceCount));
+            // Pipe underlying model change events to our own, on the UI thread.
+            _model.ChildObjects.VectorChanged += (s, e) => _dispatcher.Post(() => OnPropertyChanged(nameof(ChildObjectCount)));
+            _model.Interfaces.VectorChanged += (s, e) => _dispatcher.Post(() => OnPropertyChanged(nameof(InterfaceCount)));
         }
 
         /// <summary>

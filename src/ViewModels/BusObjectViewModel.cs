@@ -183,8 +183,8 @@ namespace AllJoynExplorer.ViewModels
             _childObjectItemsCollection = new ObservableCollection<BusObjectItemViewModel>(childObjectItems);
             _childObjectItems = new CollectionViewSource { Source = _childObjectItemsCollection };
 
-            // This handler is attached on every navigation to this page. OnNavigatedFrom is not
-            // overridden here, so it stays attached to the model after the page is left.
+            // This handler is attached on every navigation to this page and detached again in
+            // OnNavigatedFrom, so the page follows each change once and the model lets it go.
             _parent.Model.ChildObjects.VectorChanged += ChildObjects_VectorChanged;
 
             IEnumerable<InterfaceItemViewModel> interfaceItems = _parent.Model.Interfaces.Select(CreateInterfaceItemViewModel);
@@ -194,6 +194,23 @@ namespace AllJoynExplorer.ViewModels
             _parent.Model.Interfaces.VectorChanged += Interfaces_VectorChanged;
     
             base.OnNavigatedTo(navigationParameter, navigationMode, viewModelState);
+        }
+
+        /// <summary>
+        /// Called when this page is navigated from.
+        /// </summary>
+        /// <param name="viewModelState">A state dictionary.</param>
+        /// <param name="suspending">Indicates whether the application is being suspended.</param>
+        protected override void OnNavigatedFrom(Dictionary<string, object> viewModelState, bool suspending)
+        {
+            // A suspended page is shown again on resume without a new navigation, so it keeps its handlers.
+            if (!suspending)
+            {
+                _parent.Model.ChildObjects.VectorChanged -= ChildObjects_VectorChanged;
+                _parent.Model.Interfaces.VectorChanged -= Interfaces_VectorChanged;
+            }
+
+            base.OnNavigatedFrom(viewModelState, suspending);
         }
 
         private void ChildObjects_VectorChanged(IObservableVector<IBusObject> sender, IVectorChangedEventArgs e)

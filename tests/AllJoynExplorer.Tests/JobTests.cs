@@ -1,11 +1,13 @@
 namespace AllJoynExplorer.Tests
 {
     using System;
+    using System.Collections.Generic;
     using System.IO;
     using System.Linq;
     using System.Threading;
     using System.Threading.Tasks;
     using System.Xml.Linq;
+    using AllJoynExplorer.Framework.ComponentModel;
     using AllJoynExplorer.Framework.Controls;
     using AllJoynExplorer.ViewModels;
     using AllJoynExplorer.Views;
@@ -14,6 +16,7 @@ namespace AllJoynExplorer.Tests
     using Microsoft.Practices.Prism.Mvvm.Interfaces;
     using Unity;
     using Windows.Storage;
+    using Windows.UI.Xaml.Navigation;
     using Xunit;
 
     /// <summary>
@@ -78,6 +81,21 @@ namespace AllJoynExplorer.Tests
             lampModel.ChildObjects.Add(bulb);
             Assert.Equal(1, lamp.ChildObjectItemCount);
             Assert.Equal("lamp / bulb", lamp.ChildObjectItems.Cast<BusObjectItemViewModel>().Single().Path);
+
+            // A page left and shown again follows each change once; its items tell of their counts on the UI thread.
+            QueueDispatcher dispatcher = new QueueDispatcher();
+            _app.Container.RegisterInstance<IDispatcherService>(dispatcher);
+            INavigationAware shown = lamp;
+            shown.OnNavigatedFrom(new Dictionary<string, object>(), false);
+            shown.OnNavigatedTo(lamp.Parent, NavigationMode.Back, new Dictionary<string, object>());
+            string changed = null;
+            lamp.ChildObjectItems.Cast<BusObjectItemViewModel>().Single().PropertyChanged += (s, e) => changed = e.PropertyName;
+            bulb.Interfaces.RemoveAt(0);
+            Assert.Null(changed);
+            dispatcher.Run();
+            Assert.Equal("InterfaceCount", changed);
+            lampModel.ChildObjects.RemoveAt(0);
+            Assert.Equal(0, lamp.ChildObjectItemCount);
         }
 
         [Fact]
@@ -196,6 +214,27 @@ namespace AllJoynExplorer.Tests
             _provider.DropService(_provider.Services[0]);
             Assert.Equal(PageTokens.BusServices, _navigation.CurrentPageToken);
             Assert.Empty(Services((BusServicesViewModel)_navigation.Content));
+        }
+
+        /// <summary>
+        /// A UI thread that runs the posted actions when told to.
+        /// </summary>
+        private sealed class QueueDispatcher : IDispatcherService
+        {
+            private readonly Queue<Action> _actions = new Queue<Action>();
+
+            public void Post(Action action)
+            {
+                _actions.Enqueue(action);
+            }
+
+            public void Run()
+            {
+                while (_actions.Count > 0)
+                {
+                    _actions.Dequeue()();
+                }
+            }
         }
 
         private static BusServiceItemViewModel[] Services(BusServicesViewModel page)
