@@ -219,8 +219,7 @@ namespace AllJoynExplorer.ViewModels
                         {
                             // Parent is read at the moment the command runs, so this needs the
                             // page to still be navigated to.
-                            var model = Parent.Model;
-                            var text = model.IntrospectXml;
+                            var text = Parent.Model.IntrospectXml;
 
                             // The scope sets the busy flag on entry and clears it on dispose, so
                             // the flag is reset even when the write throws.
