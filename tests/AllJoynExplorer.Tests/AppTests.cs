@@ -20,15 +20,15 @@ namespace AllJoynExplorer.Tests
     using Xunit;
 
     /// <summary>
-    /// Each job, from the start of the app on the device files of stubs/devices, driven through the shown pages.
+    /// What the app does, from its start on the device files of stubs/devices, driven through the shown pages.
     /// </summary>
-    public class JobTests
+    public class AppTests
     {
         private readonly App _app = new App();
         private readonly FrameNavigationService _navigation;
         private readonly AllJoynProvider _provider;
 
-        public JobTests()
+        public AppTests()
         {
             // Like the host, the app runs with no UI synchronization context: posted actions run at once.
             SynchronizationContext.SetSynchronizationContext(null);
